@@ -1,0 +1,10 @@
+namespace ZALNOMEX.AppFramework
+{
+    /// <summary>
+    /// The flag tells whether any value changed during this edit.
+    /// </summary>
+    public delegate void BusinessObjectEditCancelledEventHandler(
+        object sender,
+        BusinessObject domainObject,
+        bool wasModifiedInThisEditTransaction);
+}
