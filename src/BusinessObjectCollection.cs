@@ -357,7 +357,9 @@ namespace ZALNOMEX.AppFramework
 
 			if(valueToInsert.Row.RowState == DataRowState.Detached)
 			{
+				this.UnhookRowChangedEvent();
 				m_DataTable.Rows.InsertAt(valueToInsert.Row, index);
+				this.HookRowChangedEvent();
 			}
 
 			OnListItemMoved(index, oldIndex);
