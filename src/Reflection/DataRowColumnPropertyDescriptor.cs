@@ -54,9 +54,6 @@ namespace ZALNOMEX.AppFramework.Reflection
 			if (row == null)
 				return DBNull.Value;
 
-			if (row.IsNull(this.m_ColumnName))
-				return DBNull.Value;
-
 			// A deleted row's current values cannot be read, so its Original version is returned
 			// instead.
 			if (row.RowState == DataRowState.Deleted)
@@ -65,6 +62,9 @@ namespace ZALNOMEX.AppFramework.Reflection
 			}
 			else
 			{
+				if (row.IsNull(this.m_ColumnName))
+					return DBNull.Value;
+
 				Type objType = domainObject.GetType();
 				// Live rows are read through the object's own property of the same name, so any
 				// getter logic applies.
