@@ -99,7 +99,7 @@ namespace ZALNOMEX.AppFramework.Data
 				}
 				else
 				{
-					m_RollbackCount--;
+					m_RollbackCount = 0;
 
 					//Do not let a Rollback exception be thrown.
 					try { m_Transaction.Rollback(); }
