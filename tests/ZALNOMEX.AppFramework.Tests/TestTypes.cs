@@ -98,13 +98,7 @@ namespace ZALNOMEX.AppFramework.Tests
 
 		public void Execute(string sql)
 		{
-			using (IDbConnection connection = this.Factory.CreateConnection())
-			{
-				IDbCommand command = this.Factory.CreateCommand(connection, CommandType.Text);
-				command.CommandText = sql;
-				connection.Open();
-				command.ExecuteNonQuery();
-			}
+			this.Scalar(sql);
 		}
 
 		public object Scalar(string sql)
