@@ -317,9 +317,8 @@ namespace ZALNOMEX.AppFramework
 		[Browsable(false)]
 		public bool IsSynchronized
 		{
-			// Reports true, but no locking is done here; callers must still lock SyncRoot
-			// themselves.
-			get{return true;}
+			// No locking is done here; callers must lock SyncRoot themselves.
+			get{return false;}
 		}
 
 		[Browsable(false)]
@@ -384,8 +383,8 @@ namespace ZALNOMEX.AppFramework
 		}
 
 		/// <summary>
-		/// Empties the list and the table, then swaps in a new table through CreateDataTableSchema,
-		/// with no ListChanged event raised.
+		/// Empties the list and the table, then swaps in a new table through CreateDataTableSchema
+		/// and attaches the table handlers to it, as the constructor does.
 		/// </summary>
 		public void Clear()
 		{
@@ -394,6 +393,13 @@ namespace ZALNOMEX.AppFramework
 			//Recreate the DataTable
 			m_DataTable.Rows.Clear();
 			this.CreateDataTableSchema();
+
+			this.HookRowChangedEvent();
+			m_DataTable.RowChanging += new DataRowChangeEventHandler(DataTable_RowChanging);
+			m_DataTable.RowChanged += new DataRowChangeEventHandler(DataTable_RowChanged);
+			m_DataTable.ColumnChanging += new DataColumnChangeEventHandler(DataTable_ColumnChanging);
+			m_DataTable.ColumnChanged += new DataColumnChangeEventHandler(DataTable_ColumnChanged);
+			OnListReset();
 		}
 
 		public int IndexOf(object value)
@@ -563,6 +569,7 @@ namespace ZALNOMEX.AppFramework
 			{
 				m_ObjectCollection.Reverse();
 			}
+			OnListReset();
 		}
 
 		/// <summary>

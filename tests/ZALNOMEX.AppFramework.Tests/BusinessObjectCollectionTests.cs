@@ -187,6 +187,10 @@ namespace ZALNOMEX.AppFramework.Tests
 			Assert.Empty(m_People);
 			Assert.Empty(m_People.Table.Rows);
 			Assert.Equal(3, m_People.Table.Columns.Count);
+			Assert.Equal(new[] { "Reset 0" }, m_Changes);
+
+			m_People.Add(4, "Dora");
+			Assert.Equal("Dora", Names());
 		}
 
 		[Fact]
@@ -208,6 +212,7 @@ namespace ZALNOMEX.AppFramework.Tests
 			m_People.ApplySort(Property("Name"), ListSortDirection.Ascending);
 			Assert.Equal("null,anna,Carl", Names());
 			Assert.True(m_People.IsSorted);
+			Assert.Equal(new[] { "Reset 0" }, m_Changes);
 			m_People.ApplySort(Property("Name"), ListSortDirection.Descending);
 			Assert.Equal("Carl,anna,null", Names());
 			Assert.Equal(ListSortDirection.Descending, m_People.SortDirection);
