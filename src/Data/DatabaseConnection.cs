@@ -55,15 +55,17 @@ namespace ZALNOMEX.AppFramework.Data
 			{
 				if(disposing)
 				{
-					// Throws when no connection was ever assigned.
-					if(m_Connection.State == ConnectionState.Open)
+					if(m_Connection != null && m_Connection.State == ConnectionState.Open)
 					{
 						m_Connection.Close();
 					}
 				}
 
 				//This is called regardless of whether or our disposing or not
-				m_Connection.Dispose();
+				if(m_Connection != null)
+				{
+					m_Connection.Dispose();
+				}
 
 				m_IsDisposed = true;
 			}
@@ -177,14 +179,17 @@ namespace ZALNOMEX.AppFramework.Data
 		public void Close()
 		{
 			m_OpenCount--;
-			// Closing at the outermost level with a transaction still counted drops it unfinished,
-			// and the exception is thrown after the close.
+			// Closing at the outermost level with a transaction still counted drops it unfinished
+			// and forgets it, and the exception is thrown after the close.
 			if(m_OpenCount == 0)
 			{
 				m_Connection.Close();
 
 				if(m_TransactionCount > 0)
 				{
+					m_Transaction = null;
+					m_TransactionCount = 0;
+					m_RollbackCount = 0;
 					throw new ApplicationException(
 						"CommitTransaction() or RollbackTransaction() must be called before calling Close(). The Transaction has been rolled back and the Connection closed.");
 				}

@@ -130,6 +130,7 @@ namespace ZALNOMEX.AppFramework.Tests
 			m_Connection.Dispose();
 
 			Assert.Equal(ConnectionState.Closed, m_Connection.Connection.State);
+			new DatabaseConnection(IsolationLevel.Serializable).Dispose();
 		}
 	}
 }
