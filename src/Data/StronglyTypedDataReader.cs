@@ -75,8 +75,16 @@ namespace ZALNOMEX.AppFramework.Data
 		{
 			this.m_Connection.Open();
 			// CloseConnection makes closing the reader also close the connection opened on the
-			// line above.
-			this.m_DataReader = this.m_CommandSelect.ExecuteReader(CommandBehavior.CloseConnection);
+			// line above; if the command fails, the connection is closed here instead.
+			try
+			{
+				this.m_DataReader = this.m_CommandSelect.ExecuteReader(CommandBehavior.CloseConnection);
+			}
+			catch
+			{
+				this.m_Connection.Close();
+				throw;
+			}
 			// The record view is kept separately; the field getters all read through it.
 			this.m_DataRecord = this.m_DataReader;
 			// Called only once the reader exists, so derived classes can look up ordinals by
@@ -282,7 +290,8 @@ namespace ZALNOMEX.AppFramework.Data
 
 		public void Dispose()
 		{
-			this.m_DataReader.Dispose();
+			if (this.m_DataReader != null)
+				this.m_DataReader.Dispose();
 
 			// After disposal the connection is normally already closed through CloseConnection;
 			// this closes it if it is still open.

@@ -104,5 +104,31 @@ namespace ZALNOMEX.AppFramework.Tests
 
 			Assert.Equal(ConnectionState.Closed, reader.OpenedConnection.State);
 		}
+
+		/// <summary>A factory that keeps the last connection it made.</summary>
+		private class RecordingFactory : SqlCeDatabaseAccessObjectFactory
+		{
+			public IDbConnection Made;
+
+			public RecordingFactory(string connectString) : base(connectString)
+			{
+			}
+
+			public override IDbConnection CreateConnection()
+			{
+				this.Made = base.CreateConnection();
+				return this.Made;
+			}
+		}
+
+		[Fact]
+		public void ACommandThatFailsLeavesItsConnectionClosed()
+		{
+			RecordingFactory factory = new RecordingFactory(m_Database.Factory.ConnectionString);
+
+			Assert.ThrowsAny<Exception>(() => new PersonReader(factory, "WHERE NoSuchColumn = 1"));
+
+			Assert.Equal(ConnectionState.Closed, factory.Made.State);
+		}
 	}
 }
