@@ -81,7 +81,8 @@ namespace ZALNOMEX.AppFramework.QueryObjects
 			StringBuilder queryText,
 			ArrayList parameters)
 		{
-			// Both parameters are built and added before the compare type is checked.
+			// Both parameters are built before the compare type is checked; only a literal
+			// comparison adds them to the list.
 			IDataParameter param1 = builder.CreateCommandParameter();
 			IDataParameter param2 = builder.CreateCommandParameter();
 
@@ -90,13 +91,9 @@ namespace ZALNOMEX.AppFramework.QueryObjects
 			param1.ParameterName = builder.GetParameterName(this.ColumnName);
 			param1.Value = this.Values[0];
 
-			parameters.Add(param1);
-
 			param2.DbType = this.ColumnDataType;
 			param2.ParameterName = builder.GetParameterName(this.ColumnName);
 			param2.Value = this.Values[1];
-
-			parameters.Add(param2);
 
 			// The column is qualified with its table, for example "[Orders].[Total]" in the Access
 			// dialect.
@@ -122,6 +119,8 @@ namespace ZALNOMEX.AppFramework.QueryObjects
 					queryText.Append(param1.ParameterName);
 					queryText.Append(" AND ");
 					queryText.Append(param2.ParameterName);
+					parameters.Add(param1);
+					parameters.Add(param2);
 					break;
 
 				case ValueCompareType.Expression:

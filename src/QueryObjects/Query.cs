@@ -61,7 +61,7 @@ namespace ZALNOMEX.AppFramework.QueryObjects
 		internal override void OnWriteXml(XmlWriter writer)
 		{
 			writer.WriteElementString(ELEMENT_TABLE_NAME, m_TableName);
-			writer.WriteElementString(ELEMENT_QUERYBUILDER, m_QueryBuilder.GetType().FullName);
+			writer.WriteElementString(ELEMENT_QUERYBUILDER, m_QueryBuilder == null ? string.Empty : m_QueryBuilder.GetType().FullName);
 			writer.WriteElementString(ELEMENT_SELECTTYPE, m_SelectType.ToString());
 			writer.WriteElementString(ELEMENT_TOPVALUE, m_TopValue.ToString());
 			XmlSerializer serializer = new XmlSerializer(typeof(SortElementCollection));
@@ -74,12 +74,15 @@ namespace ZALNOMEX.AppFramework.QueryObjects
 			reader.Read();
 			m_TableName = reader.ReadElementString(ELEMENT_TABLE_NAME);
 			string builderTypeName = reader.ReadElementString(ELEMENT_QUERYBUILDER);
-			Type builderType = Type.GetType(builderTypeName);
-			if (builderType == null || builderType.IsAbstract || !typeof(IQueryBuilder).IsAssignableFrom(builderType))
+			if (builderTypeName.Length > 0)
 			{
-				throw new XmlException("The type '" + builderTypeName + "' is not a valid IQueryBuilder type.");
+				Type builderType = Type.GetType(builderTypeName);
+				if (builderType == null || builderType.IsAbstract || !typeof(IQueryBuilder).IsAssignableFrom(builderType))
+				{
+					throw new XmlException("The type '" + builderTypeName + "' is not a valid IQueryBuilder type.");
+				}
+				m_QueryBuilder = (IQueryBuilder)Activator.CreateInstance(builderType);
 			}
-			m_QueryBuilder = (IQueryBuilder)Activator.CreateInstance(builderType);
 			m_SelectType = (SelectType)Enum.Parse(typeof(SelectType), reader.ReadElementString(ELEMENT_SELECTTYPE));
 			m_TopValue = Convert.ToInt32(reader.ReadElementString(ELEMENT_TOPVALUE));
 			XmlSerializer serializer = new XmlSerializer(typeof(SortElementCollection));

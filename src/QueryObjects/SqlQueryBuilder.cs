@@ -120,8 +120,7 @@ namespace ZALNOMEX.AppFramework.QueryObjects
         /// <summary>Gets the current Table list.</summary>
 		public ArrayList Tables
 		{
-			// BuildCommand never clears this list, so tables added during earlier builds on the
-			// same builder stay in the FROM clause of later queries.
+			// BuildCommand clears this list at the start of each build.
 			get { return m_TableList; }
 		}
 
@@ -203,8 +202,9 @@ namespace ZALNOMEX.AppFramework.QueryObjects
 			string tableName;
 			
 			
-			// Reset the Parameter Count
+			// Reset the Parameter Count and the tables of earlier builds
 			m_ParameterCount = 0;
+			m_TableList.Clear();
 
 			// This check runs after m_Command has been assigned, so a null argument still replaces
 			// Command before the exception is thrown.

@@ -217,6 +217,7 @@ namespace ZALNOMEX.AppFramework.Tests
 			query.And(Criteria.GreaterThan(PersonColumn.Id, PersonColumn.ManagerId));
 			query.And(Criteria.LessThan(PersonColumn.Born, CompareAs.Expression, "GETDATE()"));
 			query.And(Criteria.StartsWith(PersonColumn.Name, CompareAs.Expression, "'A%'"));
+			query.And(Criteria.Between(PersonColumn.Id, CompareAs.Expression, "1", "2"));
 			query.Sort.Add(SortBy.Create("COUNT(*)", SortDirection.Descending));
 
 			IDbCommand command = Build(query);
@@ -228,6 +229,7 @@ namespace ZALNOMEX.AppFramework.Tests
 				"\tAND [Person].[Id] > [Person].[Manager Id]",
 				"\tAND [Person].[Born] < GETDATE() ",
 				"\tAND [Person].[Name] LIKE 'A%' ",
+				"\tAND [Person].[Id] BETWEEN 1 AND 2",
 				"ORDER BY",
 				"\tCOUNT(*) DESC"), Where(command));
 			Assert.Empty(command.Parameters);
@@ -258,6 +260,11 @@ namespace ZALNOMEX.AppFramework.Tests
 			Assert.Throws<ArgumentNullException>(() => new Query(new SqlServerQueryBuilder()).BuildCommand(null));
 			Assert.Throws<ArgumentNullException>(() => Criteria.EqualTo(PersonColumn.Name, (object)null));
 			Assert.Throws<ApplicationException>(() => Criteria.Create(PersonColumn.Name, Condition.Is, (Comparison)99, "x"));
+
+			Query used = new Query(new SqlServerQueryBuilder());
+			used.And(Criteria.IsNull(PersonColumn.Born));
+			Build(used);
+			Assert.Throws<ApplicationException>(() => Build(new Query(used.QueryBuilder)));
 		}
 	}
 }

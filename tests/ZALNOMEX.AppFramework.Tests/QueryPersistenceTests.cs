@@ -63,6 +63,11 @@ namespace ZALNOMEX.AppFramework.Tests
 			query.TableName = "Person";
 
 			Assert.Equal(Built(query), Built(Read(Write(query))));
+
+			query.QueryBuilder = null;
+			Query read = Read(Write(query));
+			Assert.Null(read.QueryBuilder);
+			Assert.Equal("Person", read.TableName);
 		}
 
 		[Fact]
