@@ -195,6 +195,7 @@ namespace ZALNOMEX.AppFramework.Winforms
         {
             if (disposing)
             {
+                RemoveEventHandlersForList();
                 if (components != null)
                     components.Dispose();
             }
@@ -232,13 +233,15 @@ namespace ZALNOMEX.AppFramework.Winforms
             get { return m_List; }
             // Handlers are detached from the old list before the swap and attached to the new one
             // after, so a replaced list never keeps calling back into this control. Both steps are
-            // skipped at design time.
+            // skipped at design time. The New and Delete buttons follow the new list's AllowNew
+            // and AllowRemove.
             set
             {
                 if (IsDesignMode() == false)
                     RemoveEventHandlersForList();
 
                 m_List = value;
+                UpdateButtons();
 
                 if (IsDesignMode() == false)
                     AddEventHandlersForList();
@@ -572,18 +575,22 @@ namespace ZALNOMEX.AppFramework.Winforms
 
         private void ctlPosition_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyCode == Keys.Return || e.KeyCode == Keys.Tab)
+            if ((e.KeyCode == Keys.Return || e.KeyCode == Keys.Tab) && m_List != null)
             {
                 try
                 {
-                    // A non-numeric entry raises FormatException and is ignored, leaving the
-                    // position unchanged. For example, typing "3" moves to Position 2.
+                    // A non-numeric or out-of-range entry raises FormatException or
+                    // OverflowException and is ignored, leaving the position unchanged. For
+                    // example, typing "3" moves to Position 2.
                     int val = Convert.ToInt32(this.ctlPosition.Text);
                     ConfirmChanges();
                     m_BindingManager.Position = val - 1;
 
                 }
                 catch (FormatException)
+                {
+                }
+                catch (OverflowException)
                 {
                 }
             }

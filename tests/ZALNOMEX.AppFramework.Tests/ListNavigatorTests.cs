@@ -155,6 +155,11 @@ namespace ZALNOMEX.AppFramework.Tests
 			m_People.AllowNew = false;
 			m_Navigator.AllowNew = true;
 			Assert.Equal("0", Enabled("btnNew"));
+
+			m_Navigator.List = new PersonCollection();
+			Assert.Equal("1", Enabled("btnNew"));
+			m_Navigator.List = m_People;
+			Assert.Equal("0", Enabled("btnNew"));
 		}
 
 		[Fact]
