@@ -13,6 +13,7 @@ namespace ZALNOMEX.AppFramework.Reflection
 	public class DataRowColumnPropertyDescriptor : PropertyDescriptor
 	{
 		private Type m_PropertyDataType;
+		private Type m_ComponentType;
 		private string m_ColumnName;
 
 		/// <summary>
@@ -31,8 +32,10 @@ namespace ZALNOMEX.AppFramework.Reflection
 		/// </param>
 		public DataRowColumnPropertyDescriptor(PropertyDescriptor descriptor, Attribute[] initialAttributes, string columnName) : base(descriptor, initialAttributes)
 		{
-			// The source property's type is reported both as PropertyType and as ComponentType.
+			// The source property's type is reported as PropertyType, and the type it belongs to
+			// as ComponentType.
 			this.m_PropertyDataType = descriptor.PropertyType;
+			this.m_ComponentType = descriptor.ComponentType;
 			this.m_ColumnName = columnName;
 		}
 
@@ -158,7 +161,7 @@ namespace ZALNOMEX.AppFramework.Reflection
 		{
 			get
 			{
-				return this.m_PropertyDataType;
+				return this.m_ComponentType;
 			}
 		}
 
