@@ -116,9 +116,7 @@ namespace ZALNOMEX.AppFramework
 		/// </summary>
 		protected BusinessObject CreateNewBusinessObject(DataRow underlyingRow, bool isNew)
 		{
-			Type datarowType = m_TypeInCollection;
-
-			ConstructorInfo ci = datarowType.GetConstructor(new Type[]
+			ConstructorInfo ci = m_TypeInCollection.GetConstructor(new Type[]
 				{typeof(BusinessObjectCollection), typeof(DataRow)});
             
 			BusinessObject bo = ci.Invoke(new object[]{this, underlyingRow}) as BusinessObject;
@@ -150,14 +148,13 @@ namespace ZALNOMEX.AppFramework
 		}
 
 		/// <summary>
-		/// Despite the parameter name, this handles Add only: it wraps rows placed in the table
-		/// from outside the list.
+		/// Handles Add only: it wraps rows placed in the table from outside the list.
 		/// </summary>
-		private void RowAddedToDataTable(object sender, DataRowChangeEventArgs deleteInfo)
+		private void RowAddedToDataTable(object sender, DataRowChangeEventArgs changeInfo)
 		{
-			if(deleteInfo.Action == DataRowAction.Add)
+			if(changeInfo.Action == DataRowAction.Add)
 			{
-				BusinessObject bo = this.CreateNewBusinessObject(deleteInfo.Row, false);
+				BusinessObject bo = this.CreateNewBusinessObject(changeInfo.Row, false);
 				m_ObjectCollection.Add(bo);
 				AddEventHandlers(bo);
 			}
@@ -250,18 +247,18 @@ namespace ZALNOMEX.AppFramework
 			m_DataTable.RowChanged -= new DataRowChangeEventHandler(RowAddedToDataTable);
 		}
 
-		protected virtual void DataTable_RowChanging(object sender, DataRowChangeEventArgs deleteInfo)
+		protected virtual void DataTable_RowChanging(object sender, DataRowChangeEventArgs changeInfo)
 		{
-			switch(deleteInfo.Action)
+			switch(changeInfo.Action)
 			{
 				case DataRowAction.Add:
-					this.Row_BeforeAdd(deleteInfo.Row);
+					this.Row_BeforeAdd(changeInfo.Row);
 					break;
 				case DataRowAction.Change:
-					this.Row_BeforeChanged(deleteInfo.Row);
+					this.Row_BeforeChanged(changeInfo.Row);
 					break;
 				case DataRowAction.Delete:
-					this.Row_BeforeDelete(deleteInfo.Row);
+					this.Row_BeforeDelete(changeInfo.Row);
 					break;
 			}
 		}	
@@ -275,18 +272,18 @@ namespace ZALNOMEX.AppFramework
 		protected virtual void Row_BeforeDelete(DataRow row)
 		{}
 
-		protected virtual void DataTable_RowChanged(object sender, DataRowChangeEventArgs deleteInfo)
+		protected virtual void DataTable_RowChanged(object sender, DataRowChangeEventArgs changeInfo)
 		{
-            switch(deleteInfo.Action)
+            switch(changeInfo.Action)
 			{
 				case DataRowAction.Add:
-					this.Row_AfterAdd(deleteInfo.Row);
+					this.Row_AfterAdd(changeInfo.Row);
 					break;
 				case DataRowAction.Change:
-					this.Row_AfterChanged(deleteInfo.Row);
+					this.Row_AfterChanged(changeInfo.Row);
 					break;
 				case DataRowAction.Delete:
-					this.Row_AfterDelete(deleteInfo.Row);
+					this.Row_AfterDelete(changeInfo.Row);
 					break;
 			}
 		}
@@ -581,12 +578,12 @@ namespace ZALNOMEX.AppFramework
 			// and the call fails.
 			PropertyInfo pi = m_TypeInCollection.GetProperty(property.Name);            
             
-			foreach(object dcb in m_ObjectCollection)
+			foreach(object item in m_ObjectCollection)
 			{
-				if(Match(pi.GetValue(dcb, null), key))
+				if(Match(pi.GetValue(item, null), key))
 				{
 					// Returns the first match in the current list order.
-					return m_ObjectCollection.IndexOf(dcb);
+					return m_ObjectCollection.IndexOf(item);
 				}
 			}
 
