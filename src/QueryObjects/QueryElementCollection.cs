@@ -219,12 +219,12 @@ namespace ZALNOMEX.AppFramework.QueryObjects
 				while (reader.NodeType != XmlNodeType.EndElement && reader.Name != ELEMENT_QUERYELEMENTS)
 				{
 					reader.MoveToAttribute(ATTRIBUTE_TYPE);
-					string assemblyName = reader.GetAttribute(ATTRIBUTE_TYPE);
+					string elementTypeName = reader.GetAttribute(ATTRIBUTE_TYPE);
 					reader.Read();
-					Type elementType = Type.GetType(assemblyName);
+					Type elementType = Type.GetType(elementTypeName);
 					if (elementType == null || elementType.IsAbstract || !typeof(QueryElement).IsAssignableFrom(elementType))
 					{
-						throw new XmlException("The type '" + assemblyName + "' is not a valid QueryElement type.");
+						throw new XmlException("The type '" + elementTypeName + "' is not a valid QueryElement type.");
 					}
 					QueryElement newElement = (QueryElement)Activator.CreateInstance(elementType);
 					newElement.OnReadXml(reader);
