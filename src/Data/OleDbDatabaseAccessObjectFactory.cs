@@ -27,8 +27,7 @@ namespace ZALNOMEX.AppFramework.Data
 		{
 			// Each connection uses the factory's ConnectionString as it is at the time of the
 			// call, so a later change to that string affects only connections created afterwards.
-			IDbConnection conn = new OleDbConnection(this.ConnectionString);
-			return(conn);
+			return(new OleDbConnection(this.ConnectionString));
 		}
 
 		/// <summary>Creates an OleDbDataAdapter.</summary>

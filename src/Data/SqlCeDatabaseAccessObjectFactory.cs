@@ -57,8 +57,7 @@ namespace ZALNOMEX.AppFramework.Data
 		/// <returns>Returns a new Command Interface (IDbCommand).</returns>
 		public override IDbCommand CreateCommand()
 		{
-			IDbCommand command = new SqlCeCommand();
-			return command;
+			return new SqlCeCommand();
 		}
 
 		/// <summary>
