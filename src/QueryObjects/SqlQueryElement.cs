@@ -19,7 +19,7 @@ namespace ZALNOMEX.AppFramework.QueryObjects
 		}
 		protected SqlQueryElement(Enum column, Condition matchCondition, Comparison comparisonType, CompareAs compareMethod, params object[] values)
 		{
-			// get the column name and datatype from DataBaseColumnAttribute for the Table column
+			// get the column name and datatype from DatabaseColumnAttribute for the Table column
 			DatabaseColumnAttribute attribute = DatabaseColumnAttribute.GetColumnAttribute(column);
 			if (attribute != null)
 			{
@@ -55,7 +55,7 @@ namespace ZALNOMEX.AppFramework.QueryObjects
 		}
 		protected SqlQueryElement(Enum column1, Condition matchCondition, Comparison comparisonType, Enum column2)
 		{
-			// get the column name and datatype from DataBaseColumnAttribute for the Table column
+			// get the column name and datatype from DatabaseColumnAttribute for the Table column
 			DatabaseColumnAttribute attribute = DatabaseColumnAttribute.GetColumnAttribute(column1);
 			if (attribute != null)
 			{

@@ -7,7 +7,7 @@ namespace ZALNOMEX.AppFramework.Reflection
 
 	/// <summary>
 	/// PropertyDescriptor for DataRow columns. This class is used
-	/// by BusinessObjectDescriptor to expose columns in a DataRow
+	/// by BusinessObjectCollection to expose columns in a DataRow
 	/// as object properties.
 	/// </summary>
 	public class DataRowColumnPropertyDescriptor : PropertyDescriptor
@@ -17,7 +17,7 @@ namespace ZALNOMEX.AppFramework.Reflection
 		private string m_ColumnName;
 
 		/// <summary>
-		/// PropertyDescriptor constructor: used by BusinessObjectDescriptor
+		/// PropertyDescriptor constructor: used by BusinessObjectCollection
 		/// when it initializes its member properties.
 		/// </summary>
 		/// <param name="descriptor">
