@@ -415,8 +415,7 @@ namespace ZALNOMEX.AppFramework.Winforms
             }
 
             btnNew.Enabled = (m_AllowNew && m_List.AllowNew);
-            // The non-short-circuit & gives the same result as && for two bools.
-            btnDelete.Enabled = (m_AllowDelete & m_List.AllowRemove);
+            btnDelete.Enabled = (m_AllowDelete && m_List.AllowRemove);
         }
 
         private bool IsDesignMode()
@@ -533,7 +532,7 @@ namespace ZALNOMEX.AppFramework.Winforms
             if (m_List != null)
             {
                 this.ConfirmChanges();
-                m_BindingManager.Position += -1;
+                m_BindingManager.Position -= 1;
             }
         }
 
