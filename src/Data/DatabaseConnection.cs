@@ -94,8 +94,6 @@ namespace ZALNOMEX.AppFramework.Data
 			{	
 				if(m_RollbackCount == 0)
 				{
-					// Calls to BeginTransaction with an isolation level affect only the first one
-					// made.
 					m_CommitCount--;
 					m_Transaction.Commit();
 				}
@@ -114,6 +112,7 @@ namespace ZALNOMEX.AppFramework.Data
 
 		public void BeginTransaction(IsolationLevel isolationLevel)
 		{
+			// Calls to BeginTransaction with an isolation level affect only the first one made.
 			if(m_Transaction == null)
 			{
 				m_IsolationLevel = isolationLevel;
