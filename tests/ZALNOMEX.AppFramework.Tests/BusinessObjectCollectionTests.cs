@@ -7,7 +7,7 @@ using ZALNOMEX.AppFramework.Data;
 
 namespace ZALNOMEX.AppFramework.Tests
 {
-	/// <summary>Jobs 1 and 2: the business object list, its edits, its table, sorting and searching.</summary>
+	/// <summary>The business object list, its edits, its table, sorting and searching.</summary>
 	public class BusinessObjectCollectionTests
 	{
 		private PersonCollection m_People = new PersonCollection();

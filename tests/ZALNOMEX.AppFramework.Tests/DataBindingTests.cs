@@ -6,7 +6,7 @@ using ZALNOMEX.AppFramework.Reflection;
 
 namespace ZALNOMEX.AppFramework.Tests
 {
-	/// <summary>Job 3: the list's item properties as data binding sees them.</summary>
+	/// <summary>The list's item properties as data binding sees them.</summary>
 	public class DataBindingTests
 	{
 		private PersonCollection m_People = new PersonCollection();

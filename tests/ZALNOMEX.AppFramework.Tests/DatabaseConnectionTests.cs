@@ -28,7 +28,7 @@ namespace ZALNOMEX.AppFramework.Tests
 		}
 	}
 
-	/// <summary>Job 7: the shared connection, its nesting and its transactions.</summary>
+	/// <summary>The shared connection, its nesting and its transactions.</summary>
 	public sealed class DatabaseConnectionTests : IDisposable
 	{
 		private PersonDatabase m_Database = new PersonDatabase();

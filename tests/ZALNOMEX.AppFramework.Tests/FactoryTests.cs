@@ -8,7 +8,7 @@ using ZALNOMEX.AppFramework.Data;
 
 namespace ZALNOMEX.AppFramework.Tests
 {
-	/// <summary>Job 6: the provider factories.</summary>
+	/// <summary>The provider factories.</summary>
 	public class FactoryTests
 	{
 		[Fact]

@@ -9,7 +9,7 @@ using ZALNOMEX.AppFramework.Winforms;
 
 namespace ZALNOMEX.AppFramework.Tests
 {
-	/// <summary>Job 9: a ListNavigator on a shown form, bound to a list of three people.</summary>
+	/// <summary>A ListNavigator on a shown form, bound to a list of three people.</summary>
 	public sealed class ListNavigatorTests : IDisposable
 	{
 		private Form m_Form = new Form();

@@ -21,7 +21,7 @@ namespace ZALNOMEX.AppFramework.Tests
 		public override IDataParameter CreateCommandParameter() { return new SqlParameter(); }
 	}
 
-	/// <summary>Job 4: Criteria and SortBy in a Query, built into a command by each dialect.</summary>
+	/// <summary>Criteria and SortBy in a Query, built into a command by each dialect.</summary>
 	public class QueryBuilderTests
 	{
 		internal static string Lines(params string[] lines)

@@ -9,7 +9,7 @@ using ZALNOMEX.AppFramework.QueryObjects;
 
 namespace ZALNOMEX.AppFramework.Tests
 {
-	/// <summary>Job 5: a Query written with XmlSerializer and read back.</summary>
+	/// <summary>A Query written with XmlSerializer and read back.</summary>
 	public class QueryPersistenceTests
 	{
 		private static XmlSerializer s_Serializer = new XmlSerializer(typeof(Query));

@@ -49,7 +49,7 @@ namespace ZALNOMEX.AppFramework.Tests
 		}
 	}
 
-	/// <summary>Job 8: a StronglyTypedDataReader subclass over a query's rows.</summary>
+	/// <summary>A StronglyTypedDataReader subclass over a query's rows.</summary>
 	public sealed class StronglyTypedDataReaderTests : IDisposable
 	{
 		private PersonDatabase m_Database = new PersonDatabase();
